@@ -47,7 +47,7 @@ namespace LPrinterTest
             this.txtPrinter.Name = "txtPrinter";
             this.txtPrinter.Size = new System.Drawing.Size( 403, 20 );
             this.txtPrinter.TabIndex = 2;
-            this.txtPrinter.Text = "\\\\192.168.7.128\\RACUN128";
+            this.txtPrinter.Text = global::LPrinterTest.Properties.Settings.Default.PrinterName;
             // 
             // btnBmp
             // 

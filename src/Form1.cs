@@ -22,9 +22,9 @@ namespace LPrinterTest
             lp = new LPrinter();
             esq = new CEscape();
 
-            // Default share for the printer; the designer gives txtPrinter the same text, and
+            // Printer from the settings; the designer gives txtPrinter the same text, and
             // btnPrint_Click replaces this with the text box value before opening.
-            lp.PrinterName = "\\\\192.168.7.128\\RACUN128";
+            lp.PrinterName = Properties.Settings.Default.PrinterName;
 
         }
 

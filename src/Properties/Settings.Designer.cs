@@ -10,5 +10,14 @@ namespace LPrinterTest.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("\\\\192.168.7.128\\RACUN128")]
+        public string PrinterName {
+            get {
+                return ((string)(this["PrinterName"]));
+            }
+        }
     }
 }
