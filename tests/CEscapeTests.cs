@@ -7,7 +7,7 @@ namespace LPrinterTest.Tests
 {
     public class CEscapeTests
     {
-        private static string Bytes( params int[] codes )
+        internal static string Bytes( params int[] codes )
         {
             char[] chars = new char[codes.Length];
             for( int i = 0; i < codes.Length; i++ )
