@@ -102,15 +102,12 @@ namespace LPrinterTest
         }
 
 
-        /// <summary>
-        /// Sends the same three bytes as SetEXYuFont.
-        /// </summary>
         public string SelectCP437()
         {
             StringBuilder sBuilder = new StringBuilder();
             sBuilder.Append( (Char)27 );
-            sBuilder.Append( (Char)82 );
-            sBuilder.Append( (Char)15 );
+            sBuilder.Append( (Char)116 );
+            sBuilder.Append( (Char)0 );
             return sBuilder.ToString();
         }
 
@@ -228,7 +225,7 @@ namespace LPrinterTest
             StringBuilder sBuilder = new StringBuilder();
             sBuilder.Append( (Char)27 );
             sBuilder.Append( (Char)33 );
-            sBuilder.Append( (Char)39 );
+            sBuilder.Append( (Char)57 );
             return sBuilder.ToString();
         }
 
@@ -244,22 +241,18 @@ namespace LPrinterTest
             return sBuilder.ToString();
         }
 
-        /// <summary>
-        /// Sends one zero parameter byte, while SetLeftMarginInTextMode sends the same first two
-        /// bytes followed by two zeros.
-        /// </summary>
         public string SetLeftMarginTo0()
         {
             StringBuilder sBuilder = new StringBuilder();
             sBuilder.Append( (Char)29 );
             sBuilder.Append( (Char)76 );
             sBuilder.Append( (Char)0 );
+            sBuilder.Append( (Char)0 );
             return sBuilder.ToString();
         }
 
         /// <summary>
-        /// Sends the same three bytes as SelectCP437. btnPrint_Click sends it right after
-        /// SelectCP852.
+        /// btnPrint_Click sends it right after SelectCP852.
         /// </summary>
         public string SetEXYuFont()
         {

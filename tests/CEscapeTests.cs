@@ -31,6 +31,9 @@ namespace LPrinterTest.Tests
             Assert.Equal( Bytes( 27, 105, 0, 25 ), esq.CutPaper() );
             Assert.Equal( Bytes( 27, 100, 2 ), esq.PrintAndFeedPaper( 2 ) );
             Assert.Equal( Bytes( 27, 100, 5 ), esq.FeedPaper( 5 ) );
+            Assert.Equal( Bytes( 27, 116, 0 ), esq.SelectCP437() );
+            Assert.Equal( Bytes( 27, 33, 57 ), esq.Set2H2WFontB() );
+            Assert.Equal( Bytes( 29, 76, 0, 0 ), esq.SetLeftMarginTo0() );
         }
     }
 }
