@@ -42,26 +42,28 @@ namespace LPrinterTest
             if( !lp.Open( "Test Page" ) )
                 return;
 
-            lp.Print( esq.InitializePrinter() + esq.SelectCP852() + esq.SetEXYuFont() + esq.SetNormalFont() );
+            try {
+                lp.Print( esq.InitializePrinter() + esq.SelectCP852() + esq.SetEXYuFont() + esq.SetNormalFont() );
 
-            lp.Print( esq.SetDoubleHeightFontA() + esq.BoldON() + esq.PrintCenterText() + "Select font A and print bolded double height\r\n" );     // Font A
-            lp.Print( esq.SetNormalFont() );
-            lp.Print( "This text is sent to a line printer\r\n" );
-            lp.Print( "===================================\r\n" );
-            lp.Print( "čćžšđČĆŽŠĐčćžšđČĆŽŠĐčćžšđČĆŽŠĐčćžšđČĆŽŠĐ\r\n" );
+                lp.Print( esq.SetDoubleHeightFontA() + esq.BoldON() + esq.PrintCenterText() + "Select font A and print bolded double height\r\n" );     // Font A
+                lp.Print( esq.SetNormalFont() );
+                lp.Print( "This text is sent to a line printer\r\n" );
+                lp.Print( "===================================\r\n" );
+                lp.Print( "čćžšđČĆŽŠĐčćžšđČĆŽŠĐčćžšđČĆŽŠĐčćžšđČĆŽŠĐ\r\n" );
 
-            if( this.txtBmp.Text.Trim().Length > 0 )
-                PrintBitmap( this.txtBmp.Text.Trim() );
+                if( this.txtBmp.Text.Trim().Length > 0 )
+                    PrintBitmap( this.txtBmp.Text.Trim() );
 
-            lp.Print( esq.OpenCashDrawer2Pin() );
-            lp.Print( esq.OpenCashDrawer5Pin() );
+                lp.Print( esq.OpenCashDrawer2Pin() );
+                lp.Print( esq.OpenCashDrawer5Pin() );
 
-            lp.Print( esq.PrintAndFeedPaper( 2 ) );
-            lp.Print( esq.CutPaper() );
-
-            // Ends the page and document opened above; every Print call since Open went into that
-            // one spooler job.
-            lp.Close();
+                lp.Print( esq.PrintAndFeedPaper( 2 ) );
+                lp.Print( esq.CutPaper() );
+            } finally {
+                // Ends the page and document opened above, also when the bitmap cannot be loaded;
+                // every Print call since Open went into that one spooler job.
+                lp.Close();
+            }
 
         }
 

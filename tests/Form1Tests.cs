@@ -163,6 +163,18 @@ namespace LPrinterTest.Tests
         }
 
         [Fact]
+        public void PrintEndsTheJobWhenTheBitmapCannotBeLoaded()
+        {
+            string path = Path.Combine( dir, "text.bmp" );
+            File.WriteAllText( path, "not an image" );
+            Find( "txtBmp" ).Text = path;
+            Assert.ThrowsAny<Exception>( () => Press( "btnPrint" ) );
+            // The job was ended, so the printer opens again for the next page.
+            Find( "txtBmp" ).Text = "";
+            Assert.EndsWith( PageEnd, PrintJob(), StringComparison.Ordinal );
+        }
+
+        [Fact]
         public void PrintWithNoPrinterNameWritesNothing()
         {
             Find( "txtPrinter" ).Text = " ";
