@@ -108,8 +108,11 @@ namespace LPrinterTest
             if( StartDocPrinter( this.HandlePrinter, 1, di ) ) {
                 StartPagePrinter( this.HandlePrinter );
                 return true;
-            } else
+            } else {
+                ClosePrinter( this.HandlePrinter );
+                this.HandlePrinter = System.IntPtr.Zero;
                 return false;
+            }
         }
 
         public bool Close()
@@ -117,16 +120,15 @@ namespace LPrinterTest
             if( this.HandlePrinter == System.IntPtr.Zero )
                 return false;
 
-            if( !EndPagePrinter( this.HandlePrinter ) )
-                return false;
+            // A failed end still closes the handle, so the next Open is not refused.
+            bool ended = EndPagePrinter( this.HandlePrinter );
 
-            if( !EndDocPrinter( this.HandlePrinter ) )
-                return false;
+            ended = EndDocPrinter( this.HandlePrinter ) && ended;
 
             if( !ClosePrinter( this.HandlePrinter ) )
                 return false;
             this.HandlePrinter = System.IntPtr.Zero;
-            return true;
+            return ended;
         }
 
         public bool Print( string outputstring )
