@@ -123,20 +123,20 @@ namespace LPrinterTest
                         for( int current = 0; current < 8; current++ ) {
                             // The row read is offset + column*8 + current, since offset is a
                             // multiple of 24. For offset 24, column 2, current 5 that is row 45.
-                            int num4 = ((offset / 8) + column) * 8;
-                            int nLine = (num4 + current) * loadData.Width;
-                            int num5 = nLine + index;
-                            bool flag = false;
+                            int firstRow = ((offset / 8) + column) * 8;
+                            int nLine = (firstRow + current) * loadData.Width;
+                            int dotIndex = nLine + index;
+                            bool dotSet = false;
                             // Rows past the image height fall outside dots and stay white, padding
                             // the last band to 24 rows.
-                            if( num5 < dots.Length ) {
-                                flag = dots[num5];
+                            if( dotIndex < dots.Length ) {
+                                dotSet = dots[dotIndex];
                             }
                             // The first of the 8 rows lands in bit 7, so the top of each byte is
                             // its most significant bit.
-                            currentByte = (byte)(currentByte | (byte)(((flag ? 1 : 0)) << (7 - current)));
+                            currentByte = (byte)(currentByte | ((dotSet ? 1 : 0) << (7 - current)));
                         }
-                        this.lp.PrintByte( (int)currentByte );
+                        this.lp.PrintByte( currentByte );
                     }
                 }
                 offset += 24;
