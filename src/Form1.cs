@@ -157,10 +157,10 @@ namespace LPrinterTest
             using( Bitmap bitmap = (Bitmap)Bitmap.FromFile( bmpFileName ) ) {
                 int threshold = 127;
                 int index = 0;
-                double multiplier = 570;
+                double printWidth = 570;
                 // Scales to 570 dots wide. A 285x100 bitmap gives scale 2.0 and 570x200 dots;
                 // 1140x300 gives 0.5 and 570x150.
-                double scale = (double)(multiplier / (double)bitmap.Width);
+                double scale = printWidth / bitmap.Width;
                 int yheight = (int)(bitmap.Height * scale);
                 int xwidth = (int)(bitmap.Width * scale);
                 int dimensions = xwidth * yheight;
@@ -183,11 +183,10 @@ namespace LPrinterTest
                     }
                 }
 
-                // These repeat the yheight and xwidth expressions, so they match the size of dots.
                 return new BitmapData() {
                     Dots = dots,
-                    Height = (int)(bitmap.Height * scale),
-                    Width = (int)(bitmap.Width * scale)
+                    Height = yheight,
+                    Width = xwidth
                 };
             }
         }
