@@ -87,8 +87,6 @@ namespace LPrinterTest
             if( !File.Exists( sFileBmp ) )
                 return null;
 
-            string testString = "";
-
             var loadData = GetBitmapData( sFileBmp );
             BitArray dots = loadData.Dots;
             // On little-endian Windows width[0] is the low byte and width[1] the high byte; for
@@ -107,7 +105,6 @@ namespace LPrinterTest
             // The 24 matches the band height that offset steps by.
             this.lp.PrintByte( 24 );
 
-            byte[] bytedata;
             // Each pass sends one band of 24 rows: a header, the two width bytes, then three bytes
             // per column.
             while( offset < loadData.Height ) {
@@ -147,9 +144,7 @@ namespace LPrinterTest
             this.lp.PrintByte( 51 );
             this.lp.PrintByte( 30 );
 
-            bytedata = streamdata.ToArray();
-
-            return testString + System.Text.Encoding.Default.GetString( bytedata );
+            return System.Text.Encoding.Default.GetString( streamdata.ToArray() );
         }
 
         public Form1.BitmapData GetBitmapData( string bmpFileName )
