@@ -140,10 +140,10 @@ namespace LPrinterTest
             // Code page 852 keeps chars below 128 as the same single byte, so escape sequences
             // pass through. It also has single-byte codes for the accented letters of the test
             // line.
-            Encoding unicode = Encoding.GetEncoding( 852 );
+            Encoding codePage = Encoding.GetEncoding( 852 );
 
-            byte[] data = unicode.GetBytes( outputstring );	// Starting byte of text 
-            int len = Convert.ToInt32( data.Length );		// Number of total bytes in text
+            byte[] data = codePage.GetBytes( outputstring );	// Starting byte of text 
+            int len = data.Length;		// Number of total bytes in text
 
             // Assign unmanaged memory
             IntPtr pUnm = Marshal.AllocCoTaskMem( len );
@@ -174,13 +174,12 @@ namespace LPrinterTest
 
         public void PrintByte( int b )
         {
-            byte[] _b = new byte[1];
-            _b[0] = (byte)b;
-            Encoding aCodePage = Encoding.GetEncoding( 852 );
+            byte[] bytes = new byte[1];
+            bytes[0] = (byte)b;
+            Encoding codePage = Encoding.GetEncoding( 852 );
             // Decoded with the same code page Print encodes with, so the byte makes one round trip
             // through that table before it is written.
-            string str1 = aCodePage.GetString( _b );
-            Print( str1 );
+            Print( codePage.GetString( bytes ) );
         }
     }
 }
