@@ -14,22 +14,22 @@ namespace LPrinterTest
 
         private void InitializeComponent()
         {
-            this.button1 = new System.Windows.Forms.Button();
+            this.btnPrinter = new System.Windows.Forms.Button();
             this.btnPrint = new System.Windows.Forms.Button();
             this.txtPrinter = new System.Windows.Forms.TextBox();
             this.btnBmp = new System.Windows.Forms.Button();
             this.txtBmp = new System.Windows.Forms.TextBox();
             this.SuspendLayout();
             // 
-            // button1
+            // btnPrinter
             // 
-            this.button1.Location = new System.Drawing.Point( 12, 35 );
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size( 89, 24 );
-            this.button1.TabIndex = 0;
-            this.button1.Text = "Choose printer";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler( this.button1_Click );
+            this.btnPrinter.Location = new System.Drawing.Point( 12, 35 );
+            this.btnPrinter.Name = "btnPrinter";
+            this.btnPrinter.Size = new System.Drawing.Size( 89, 24 );
+            this.btnPrinter.TabIndex = 0;
+            this.btnPrinter.Text = "Choose printer";
+            this.btnPrinter.UseVisualStyleBackColor = true;
+            this.btnPrinter.Click += new System.EventHandler( this.btnPrinter_Click );
             // 
             // btnPrint
             // 
@@ -75,14 +75,14 @@ namespace LPrinterTest
             this.Controls.Add( this.btnBmp );
             this.Controls.Add( this.txtPrinter );
             this.Controls.Add( this.btnPrint );
-            this.Controls.Add( this.button1 );
+            this.Controls.Add( this.btnPrinter );
             this.Name = "Form1";
             this.Text = "Form1";
             this.ResumeLayout( false );
             this.PerformLayout();
         }
 
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button btnPrinter;
         private System.Windows.Forms.Button btnPrint;
         private System.Windows.Forms.TextBox txtPrinter;
         private System.Windows.Forms.Button btnBmp;

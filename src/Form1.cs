@@ -28,7 +28,7 @@ namespace LPrinterTest
 
         }
 
-        private void button1_Click( object sender, EventArgs e )
+        private void btnPrinter_Click( object sender, EventArgs e )
         {
             // The text box is refreshed even when the dialog is cancelled, and then shows the
             // unchanged name.

@@ -101,7 +101,7 @@ namespace LPrinterTest.Tests
         {
             Find( "txtPrinter" ).Text = "not chosen";
             AcceptNextDialog( "OK", null );
-            Press( "button1" );
+            Press( "btnPrinter" );
             Assert.Equal( "RACUN128", Find( "txtPrinter" ).Text );
         }
 
